@@ -12,6 +12,9 @@ namespace DDay.Update.Sidekick.WindowsForms2
     {
         private const int iMargin = 12;
         private const int iMaxTextWidth = 400;
+        private const int iButtonWidth = 75;
+        private const int iButtonHeight = 23;
+        private const int iButtonGap = 6;
 
         public FrmMessageBox(IWin32Window oOwner, string sText, string sCaption,
             MessageBoxButtons eButtons, MessageBoxIcon eIcon,
@@ -54,25 +57,26 @@ namespace DDay.Update.Sidekick.WindowsForms2
                 : ContentAlignment.TopLeft;
             Controls.Add(lbl);
 
-            // Buttons of 75 by 23, 6 apart, in a row at the right below the text and icon.
+            // The buttons stand in a row at the right below the text and icon.
             DialogResult[] aResults = GetResults(eButtons);
             Button[] aButtons = new Button[aResults.Length];
             int iTop = Math.Max(lbl.Bottom, iMargin + 32) + iMargin;
-            int iRowWidth = aResults.Length * 81 - 6;
+            int iRowWidth = aResults.Length * (iButtonWidth + iButtonGap) - iButtonGap;
             int iWidth = Math.Max(lbl.Right + iMargin, iRowWidth + 2 * iMargin);
             for (int i = 0; i < aResults.Length; i++)
             {
                 aButtons[i] = new Button();
                 aButtons[i].Text = aResults[i].ToString();
                 aButtons[i].DialogResult = aResults[i];
-                aButtons[i].Size = new Size(75, 23);
-                aButtons[i].Location = new Point(iWidth - iMargin - iRowWidth + i * 81, iTop);
+                aButtons[i].Size = new Size(iButtonWidth, iButtonHeight);
+                aButtons[i].Location = new Point(
+                    iWidth - iMargin - iRowWidth + i * (iButtonWidth + iButtonGap), iTop);
                 aButtons[i].TabIndex = i;
                 Controls.Add(aButtons[i]);
                 if (aResults[i] == DialogResult.Cancel)
                     CancelButton = aButtons[i];
             }
-            ClientSize = new Size(iWidth, iTop + 23 + iMargin);
+            ClientSize = new Size(iWidth, iTop + iButtonHeight + iMargin);
 
             // Button1..Button3 are 0, 0x100 and 0x200; a default past the last button falls back
             // to the first.
