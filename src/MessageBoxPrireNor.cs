@@ -57,13 +57,16 @@ namespace DDay.Update.Sidekick.WindowsForms2
         {
             // The form receives every argument, including the options, so how buttons, icon,
             // default button and options take effect depends entirely on FrmMessageBox.
-            FrmMessageBox frm = new FrmMessageBox(
-                oOwner, sText, sCaption, eButtons, eIcon, eDefault, eOptions);
-            // A null owner uses the parameterless ShowDialog, which picks the active window as
-            // owner itself; a given owner is passed on so the dialog stays modal to it.
-            return (oOwner == null)
-                ? frm.ShowDialog()
-                : frm.ShowDialog(oOwner);
+            // ShowDialog only hides the form when it closes, so it is disposed here.
+            using (FrmMessageBox frm = new FrmMessageBox(
+                oOwner, sText, sCaption, eButtons, eIcon, eDefault, eOptions))
+            {
+                // A null owner uses the parameterless ShowDialog, which picks the active window as
+                // owner itself; a given owner is passed on so the dialog stays modal to it.
+                return (oOwner == null)
+                    ? frm.ShowDialog()
+                    : frm.ShowDialog(oOwner);
+            }
         }
 
         /// <summary>

@@ -55,11 +55,13 @@ namespace DDay.Update.Sidekick.WindowsForms2.Tests
             using (Form oOwner = new Form())
             {
                 oOwner.Show();
+                FrmMessageBox frmShown = null;
                 Assert.Equal(DialogResult.No, Answer(
                     () => MessageBoxPrireNor.Show(oOwner, "Save?", "Editor", MessageBoxButtons.YesNoCancel,
                         MessageBoxIcon.Question, MessageBoxDefaultButton.Button2),
                     frm =>
                     {
+                        frmShown = frm;
                         Assert.Same(oOwner, frm.Owner);
                         Assert.Equal("Editor", frm.Text);
                         Assert.Equal("Save?", frm.Controls.OfType<Label>().Single().Text);
@@ -67,6 +69,7 @@ namespace DDay.Update.Sidekick.WindowsForms2.Tests
                         Assert.Same(Buttons(frm)[1], frm.AcceptButton);
                         Press(frm);
                     }));
+                Assert.True(frmShown.IsDisposed);
             }
         }
 
